@@ -64,7 +64,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
         {
             //Important - since parent nodes filter themselves out of the result set, 
             //we need a parent node filter in order to accomplish sorted traversal.
-            var filteredRetriever = new FilteredHierarchyRetriever(guidsToSkipChildSort, naturalSort, deepTraversal);
+            var filteredRetriever = new FilteredHierarchyRetriever(guidsToSkipChildSort, naturalSort, deepTraversal, null, null);
             var result = this.Accept(filteredRetriever).Result();
             return ((System.Collections.Generic.List<BaseNodeType>)result).ToArray();
         }

@@ -277,7 +277,6 @@ namespace NationalInstruments.VeriStand.SystemStorage
     /// <remarks/>
     [GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
     [SerializableAttribute()]
-    [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(AnonymousType = true)]
     public enum ChannelDataType : byte
     {

@@ -419,24 +419,4 @@ namespace NationalInstruments.VeriStand.SystemStorage
             }
         }
     }
-
-    /// <remarks/>
-    [GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
-    [SerializableAttribute()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(Namespace = "")]
-    public enum DependentFilePropertyType : byte
-    {
-        /// <remarks/>
-        Relative,
-
-        /// <remarks/>
-        Absolute,
-        
-        /// <remarks/>
-        ToApplicationDataDir,
-
-        /// <remarks/>
-        ToCommonDocDir
-    }
 }

@@ -44,7 +44,14 @@ namespace NationalInstruments.VeriStand.SystemStorage
         Rename,
         UniqueOnly
     }
+}
 
+namespace NationalInstruments.VeriStand
+{
+    /// <summary>
+    /// Value kinds of a node property. Declared in the parent namespace, where PropertyType.cs
+    /// names it in full; code in SystemStorage finds it there too.
+    /// </summary>
     public enum PropertyContent
     {
         K_STRING,
@@ -73,7 +80,10 @@ namespace NationalInstruments.VeriStand.SystemStorage
         K_I64ARR,
         K_I16ARR
     }
+}
 
+namespace NationalInstruments.VeriStand.SystemStorage
+{
     public interface IResetable
     {
         void Reset();

@@ -104,7 +104,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
             else
             {
                 IEnumerator<BaseNodeType> enumerator = null;
-                if (mode == TraversalMode.BFSMode)
+                if (mode == TraversalMode.K_BFS)
                 {
                     enumerator = this.BFSEnumerator;
                 }

@@ -162,7 +162,7 @@ public class TargetType : BaseNodeType, System.ICloneable, ITreeCopy {
         if (childNodeType == NodeType.K_SECTION) {
             BaseNodeType thisObj = this;
             SectionType toAdd = node as SectionType;
-            return sectionFieldArrHelper.AddChildNode<SectionType>(ref sectionField, ref thisObj, toAdd, relinkNeeded);
+            return sectionFieldArrHelper.AddChildNode(ref sectionField, ref thisObj, toAdd, relinkNeeded);
         }
         throw new InvalidOperationException("Attaching unsupported child type");
     }
@@ -225,7 +225,7 @@ public class TargetType : BaseNodeType, System.ICloneable, ITreeCopy {
     }
 
     public bool ReorderSectionTypeChildNodes(BaseNodeType[] orderedList) {
-        return sectionFieldArrHelper.ReorderChildNodes<SectionType>(this, ref sectionField, orderedList);
+        return sectionFieldArrHelper.ReorderChildNodes(this, ref sectionField, orderedList);
     }
 
     public BaseNodeType[] GetSectionTypeChildNodes() {
@@ -1074,10 +1074,10 @@ public class ArrayU64Property : BaseCustomNodeProperty, System.ICloneable {
     [System.Xml.Serialization.XmlElementAttribute("Elem")]
     public ulong[] Elem {
         get {
-            return SimpleArrayUtils.GetArrayValueDataCopy<ulong>(ref (this.elemField));
+            return SimpleArrayUtils.GetArrayValueDataCopy(ref (this.elemField));
         }
         set {
-            if ((SimpleArrayUtils.CopyArrayValueAsNeeded<ulong>(ref (this.elemField), ref (value)) == true)) {
+            if ((SimpleArrayUtils.CopyArrayValueAsNeeded(ref (this.elemField), ref (value)) == true)) {
                 this.RaisePropertyChanged("Elem");
             }
         }
@@ -1117,10 +1117,10 @@ public class ArrayBooleanProperty : BaseCustomNodeProperty, System.ICloneable {
     [System.Xml.Serialization.XmlElementAttribute("Elem")]
     public System.Boolean[] Elem {
         get {
-            return SimpleArrayUtils.GetArrayValueDataCopy<System.Boolean>(ref (this.elemField));
+            return SimpleArrayUtils.GetArrayValueDataCopy(ref (this.elemField));
         }
         set {
-            if ((SimpleArrayUtils.CopyArrayValueAsNeeded<System.Boolean>(ref (this.elemField), ref (value)) == true)) {
+            if ((SimpleArrayUtils.CopyArrayValueAsNeeded(ref (this.elemField), ref (value)) == true)) {
                 this.RaisePropertyChanged("Elem");
             }
         }

@@ -61,7 +61,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 System.Collections.Generic.IEnumerator<BaseNodeType> enumerator =
                      null;
-                if (TraversalMode.BFS == mode)
+                if (TraversalMode.K_BFS == mode)
                 {
                     enumerator = BFSEnumerator;
                 }
