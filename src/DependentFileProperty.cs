@@ -215,6 +215,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 fileWatcher = new System.IO.FileSystemWatcher(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileName(path));
                 fileWatcher.NotifyFilter = System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName;
+                fileWatcher.Created += fileWatcher_Changed;
+                fileWatcher.Deleted += fileWatcher_Changed;
+                fileWatcher.Renamed += fileWatcher_Renamed;
                 GenericWeakEventManager<FileSystemWatcher>.AddListener(fileWatcher, this);
                 fileWatcher.EnableRaisingEvents = true;
             }

@@ -58,6 +58,14 @@ namespace NationalInstruments.VeriStand.SystemStorage
             return false;
         }
 
+        private void CheckLeaf(BaseNodeType element)
+        {
+            if (CheckElement(element) && m_found == null)
+            {
+                m_path.Push(m_pathSoFar.Pop());
+            }
+        }
+
         public void Visit(BaseNodeType element)
         {
             if (m_found != null)
@@ -66,9 +74,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
             }
 
             // Leaf nodes have no children, so a match here only counts when it is the last path
-            // element. A partial match on a leaf is never restored, which leaves m_path one
-            // element short for later siblings.
-            CheckElement(element);
+            // element. A partial match is put back, as the container visits do, so later siblings
+            // are tested against the same step.
+            CheckLeaf(element);
         }
 
         public void Visit(ChannelType element)
@@ -78,7 +86,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 return;
             }
 
-            CheckElement(element);
+            CheckLeaf(element);
         }
 
         public void Visit(WaveformType element)
@@ -88,7 +96,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 return;
             }
 
-            CheckElement(element);
+            CheckLeaf(element);
         }
 
         public void Visit(ParameterType element)
@@ -98,7 +106,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 return;
             }
 
-            CheckElement(element);
+            CheckLeaf(element);
         }
 
         public void Visit(SectionType element)
@@ -216,7 +224,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 return;
             }
 
-            CheckElement(element);
+            CheckLeaf(element);
         }
 
         public void Visit(TargetType element)

@@ -154,8 +154,13 @@ namespace NationalInstruments.VeriStand.SystemStorage
         {
             // The node's own properties are recorded before its children are visited.
             ProcessNodeProperties( element );
-            // Waveforms are not visited here, so links held by waveform properties are not
-            // recorded.
+            if (element.Waveform != null)
+            {
+                foreach (WaveformType childWaveform in element.Waveform)
+                {
+                    childWaveform.Accept( this );
+                }
+            }
             if (element.Alias != null)
             {
                 foreach (AliasType childAlias in element.Alias)

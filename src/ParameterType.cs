@@ -29,6 +29,8 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
         public ParameterType(ParameterType toCopy) : base(toCopy)
         {
+            this.colDimField = toCopy.colDimField;
+            this.rowDimField = toCopy.rowDimField;
         }
 
         internal ParameterType()

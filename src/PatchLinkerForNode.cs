@@ -26,17 +26,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 // Changes to a property reach its owning node only through this handler.
                 property.PropertyChanged += new PropertyChangedEventHandler(element.BaseNodeType_PropertyChangedHandler);
-                // Only these content types hold an item based on BaseCustomNodeProperty; for any
-                // other type the cast would give null.
-                if (property.Type == PropertyContent.K_VARIANT
-                    || property.Type == PropertyContent.K_DEPENDENTFILE
-                    || property.Type == PropertyContent.K_DEPENDENTNODE
-                    || property.Type == PropertyContent.K_DATASOURCENODE
-                    || property.Type == PropertyContent.K_DBLARR
-                    || property.Type == PropertyContent.K_I32ARR
-                    || property.Type == PropertyContent.K_STRINGARR
-                    || property.Type == PropertyContent.K_DICTIONARY
-                    || property.Type == PropertyContent.K_DICTIONARYARR)
+                // Every item based on BaseCustomNodeProperty reports its changes through its
+                // owning property.
+                if (property.Item is BaseCustomNodeProperty)
                 {
                     (property.Item as BaseCustomNodeProperty).SetOwningPropertyType(property);
                 }

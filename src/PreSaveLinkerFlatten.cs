@@ -89,8 +89,13 @@ namespace NationalInstruments.VeriStand.SystemStorage
             BaseNodeType newElement = element;
             FlattenProperties( ref newElement );
 
-            // Waveforms are not visited here, so links held by waveform properties keep their last
-            // stored path.
+            if (element.Waveform != null)
+            {
+                foreach (WaveformType childWaveform in element.Waveform)
+                {
+                    childWaveform.Accept( this );
+                }
+            }
             if (element.Parameter != null)
             {
                 foreach (ParameterType childParameter in element.Parameter)
