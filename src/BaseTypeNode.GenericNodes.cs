@@ -243,7 +243,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
             // try to find node in IDManagement
             bool idManagerGetNode = IDManagement.theInstance.GetNodeFromCache(id, out found);
             // check if the node belong to this repository
-            if (idManagerGetNode && found.GetNodeRoot() == this.GetNodeRoot())
+            if (idManagerGetNode && found.GetNodeRoot() != null && found.GetNodeRoot() == this.GetNodeRoot())
             {
                 // return result if the node found belongs to this repository.
                 return idManagerGetNode;

@@ -252,6 +252,10 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     {
                         root.PropertyChanged -= root_PropertyChanged;
                     }
+                    if (disposing && OwnerPropertyType != null && OwnerPropertyType.GetOwner() != null)
+                    {
+                        RemoveNodeFromError(OwnerPropertyType.GetOwner(), OwnerPropertyType);
+                    }
                 }
                 finally
                 {

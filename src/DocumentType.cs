@@ -92,7 +92,12 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 return false;
             }
+            bool newPath = this.DocumentFilePath != filePath;
             this.DocumentFilePath = filePath;
+            if (newPath && this.rootField != null)
+            {
+                this.rootField.RaiseDocOwnerChanged();
+            }
             this.StorageWatcher.ResetModificationFlag();
             return true;
         }

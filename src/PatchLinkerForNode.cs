@@ -109,13 +109,13 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     {
                         String baseDirectory = new FileInfo(baseFilePath).DirectoryName;
                         // The check for a separator stops a sibling folder from matching, e.g.
-                        // base C:\a would wrongly match C:\ab\f.txt.
+                        // base /a would wrongly match /ab/f.txt.
                         if ( dependentFilePath.StartsWith(baseDirectory)
-                            && ( baseDirectory.EndsWith("\\")
-                                || ( dependentFilePath.Length > baseDirectory.Length && dependentFilePath[baseDirectory.Length] == '\\' ) ) )
+                            && ( baseDirectory.EndsWith(Path.DirectorySeparatorChar)
+                                || ( dependentFilePath.Length > baseDirectory.Length && dependentFilePath[baseDirectory.Length] == Path.DirectorySeparatorChar ) ) )
                         {
                             dependentOfFile.Type = DependentFilePropertyType.Relative;
-                            dependentOfFile.Path = dependentFilePath.Remove(0, baseDirectory.Length + (baseDirectory.EndsWith("\\") ? 0 : 1));
+                            dependentOfFile.Path = dependentFilePath.Remove(0, baseDirectory.Length + (baseDirectory.EndsWith(Path.DirectorySeparatorChar) ? 0 : 1));
                         }
                     }
                 }

@@ -69,6 +69,14 @@ namespace NationalInstruments.VeriStand.SystemStorage
         }
 
         /// <summary>
+        /// Tells the tree that its document has a new file path, as a new document would.
+        /// </summary>
+        internal void RaiseDocOwnerChanged()
+        {
+            this.RaisePropertyChanged("DocOwner");
+        }
+
+        /// <summary>
         /// The owning document's file path; empty without a document.
         /// </summary>
         public string GetOwningDocumentFilePath()
@@ -148,8 +156,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
             switch (node.GetNodeType())
             {
                 case NodeType.K_SECTION:
-                case NodeType.K_TARGETSECTION:
                     return true;
+                case NodeType.K_TARGETSECTION:
+                    return null == TargetSections;
                 default:
                     return false;
             }

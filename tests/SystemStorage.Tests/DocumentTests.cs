@@ -45,6 +45,7 @@ namespace SystemStorage.Tests
             tree.Voltage.SetDoubleArrayProperty("Scale", new[] { 1.5, 2.5 });
             tree.Voltage.Units = "V";
             tree.Controller.AddError("Config", false, 7, "check it");
+            tree.Voltage.SetDependentFileValue("Near", Path.Combine(dir, "near.bin"), DependentFilePropertyType.Absolute, "", false, "", "", "");
             var document = new DocumentType { Root = tree.Root, Content = DocumentTypeContent.Export };
             document.Version.Major = 2;
 
@@ -59,6 +60,12 @@ namespace SystemStorage.Tests
             voltage.GetDoubleArrayProperty("Scale", out scale);
             Assert.Equal(new[] { 1.5, 2.5 }, scale);
             Assert.Equal("V", voltage.Units);
+            string path, version, rtDest, target, md5;
+            DependentFilePropertyType type;
+            bool force;
+            voltage.GetDependentFileValue("Near", out path, out type, out version, out force, out rtDest, out target, out md5);
+            Assert.Equal(DependentFilePropertyType.Relative, type);
+            Assert.Equal("near.bin", path);
             Assert.Same(voltage, ((AliasType)Find(loaded, tree.Alias)).ResolveAliasReference);
             BaseNodeType source, parent;
             Find(loaded, tree.Current).GetDataSourceNodeValue("Source", out source);

@@ -134,8 +134,11 @@ namespace SystemStorage.Tests
             tree.Voltage.SetStringProperty("Units", "V");
             tree.Voltage.SetDependentNodeValue("Partner", tree.Current);
             tree.Current.SetI32Property("Old", 1);
+            tree.Current.SetDependentFileValue("Gone", "/no/such/file.bin", DependentFilePropertyType.Absolute, "", false, "", "", "");
+            Assert.Single(tree.Current.getAllErrors());
 
             tree.Current.DuplicateProperties(tree.Voltage);
+            Assert.Empty(tree.Current.getAllErrors());
             string units;
             int old;
             Assert.True(tree.Current.GetStringProperty("Units", out units));
@@ -254,8 +257,11 @@ namespace SystemStorage.Tests
             File.WriteAllText(Path.Combine(dir, "near.bin"), "abc");
             var tree = new SampleTree();
             var document = new DocumentType { Root = tree.Root };
+            tree.Current.SetDependentFileValue("Early", "near.bin", DependentFilePropertyType.Relative, "", false, "", "", "");
+            Assert.Single(tree.Current.getAllErrors());
             string error;
             Assert.True(document.Save(Path.Combine(dir, "system.xml"), out error));
+            Assert.Empty(tree.Current.getAllErrors());
 
             tree.Voltage.SetDependentFileValue("Near", "near.bin", DependentFilePropertyType.Relative, "", false, "", "", "");
             tree.Voltage.SetDependentFileValue("Far", "far.bin", DependentFilePropertyType.Relative, "", false, "", "", "");

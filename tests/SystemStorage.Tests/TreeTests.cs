@@ -82,6 +82,11 @@ namespace SystemStorage.Tests
             Assert.Same(tree.Current, found);
             Assert.False(tree.Root.FindNode(UInt64.MaxValue, out found));
             Assert.False(new RootType("Other", "").FindNode(tree.Current.ID, out found));
+            var loose = new SectionType("Loose", "");
+            var inner = new SectionType("Inner", "");
+            loose.AttachedChildNode(inner);
+            Assert.True(loose.FindNode(inner.ID, out found));
+            Assert.False(new SectionType("Other", "").FindNode(inner.ID, out found));
 
             Assert.True(tree.Root.FindFirstChildNodeWithName("Current", out found));
             Assert.Same(tree.Current, found);
@@ -247,6 +252,11 @@ namespace SystemStorage.Tests
             Assert.Equal("Cannot move node to itself.", MoveError(tree.Hardware, tree.Hardware));
             Assert.Equal("Cannot move node to a child of itself.", MoveError(tree.Controller, tree.Hardware));
             Assert.Equal("Parent node cannot accept this type of node.", MoveError(tree.Voltage, tree.Controller));
+            var otherRoot = new RootType("Other", "");
+            var otherTargets = new TargetSectionsType("More Targets", "");
+            otherRoot.AttachedChildNode(otherTargets);
+            Assert.Equal("Parent node cannot accept this type of node.", MoveError(otherTargets, tree.Root));
+            Assert.Same(otherTargets, otherRoot.TargetSections);
             Assert.Equal("Parent node already contains a node with this name.", MoveError(tree.Voltage, tree.Aliases));
             Assert.Contains(tree.Voltage, tree.Hardware.Channel);
         }
