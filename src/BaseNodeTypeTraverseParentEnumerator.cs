@@ -46,13 +46,14 @@ namespace NationalInstruments.VeriStand.SystemStorage
         {
             if (m_disposed) { throw new InvalidOperationException("Object is already disposed"); }
 
-            // A null current means "not started", so the first step goes to the start node's
-            // parent.
-            if (m_current == null)
+            // The first step goes to the start node's parent; once past the top node the walk
+            // stays finished.
+            if (!m_started)
             {
+                m_started = true;
                 m_current = m_start.m_parent;
             }
-            else
+            else if (m_current != null)
             {
                 m_current = m_current.m_parent;
             }
@@ -67,13 +68,16 @@ namespace NationalInstruments.VeriStand.SystemStorage
             if (m_disposed) { throw new InvalidOperationException("Object is already disposed"); }
 
             m_current = null;
+            m_started = false;
         }
 
         /// <summary>
-        /// Reset runs first because it throws once m_disposed is set.
+        /// Reset runs first because it throws once m_disposed is set, so a second Dispose does
+        /// nothing.
         /// </summary>
         public void Dispose()
         {
+            if (m_disposed) { return; }
             Reset();
             m_start = null;
             m_disposed = true;
@@ -83,6 +87,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
         #region Variables
         private BaseNodeType m_start = null;
         private BaseNodeType m_current = null;
+        private bool m_started = false;
         private bool m_disposed = false;
         #endregion Variables
     }

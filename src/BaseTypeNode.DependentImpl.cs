@@ -189,8 +189,11 @@ namespace NationalInstruments.VeriStand.SystemStorage
         /// <returns>returns the set of observing nodes</returns>
         public System.Collections.Generic.IEnumerable<BaseNodeType> GetObservingNodes()
         {
-            // Internal observer nodes are hidden. The result is a snapshot.
-            return new HashSet<BaseNodeType>(m_observerContainer.Where(n => n is SystemStorageObserverNode == false));
+            // Internal observer nodes are hidden. The result is a snapshot, taken under the lock.
+            lock (m_observerContainer)
+            {
+                return new HashSet<BaseNodeType>(m_observerContainer.Where(n => n is SystemStorageObserverNode == false));
+            }
         }
 
         public void notifyObservingNodes(OnNodeChangeEventArgs arg)

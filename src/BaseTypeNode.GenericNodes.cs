@@ -534,10 +534,14 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
 
             // Within one tree, the node is just relinked. No reset is needed because node
-            // references stay valid.
+            // references stay valid. Two nodes under no root count as one tree, so a node with no
+            // parent may come here.
             if (newParent.GetNodeRoot() == this.GetNodeRoot())
             {
-                m_parent.RemoveChildNode(this);
+                if (m_parent != null)
+                {
+                    m_parent.RemoveChildNode(this);
+                }
                 newParent.AttachedChildNode(this, relinkNeeded: false);
             }
             else

@@ -183,12 +183,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
         public void ClearProperties()
         {
-            // The event is raised before the clear and only when persistent properties existed.
+            // The event is raised after the clear and only when persistent properties existed.
             // Clearing only temp properties raises nothing.
-            if (Properties.Count > 0)
-            {
-                RaisePropertyChanged(nameof(Properties));
-            }
+            bool hadProperties = Properties.Count > 0;
 
             foreach (var prop in Properties)
             {
@@ -204,6 +201,10 @@ namespace NationalInstruments.VeriStand.SystemStorage
             // still owned.
             Properties.Clear();
             TempProperties.Clear();
+            if (hadProperties)
+            {
+                RaisePropertyChanged(nameof(Properties));
+            }
         }
 
         public void DuplicateProperties(BaseNodeType otherNode)

@@ -270,6 +270,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
             if (root != null)
             {
                 root.PropertyChanged -= root_PropertyChanged;
+                root = null;
             }
             DetachFileSystemWatcher();
         }

@@ -88,7 +88,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 		{
 			get
 			{
-				System.Type localType = this.Item.GetType();
+				System.Type localType = this.Item?.GetType();
 				if (localType == typeof(string))
 				{
 					return PropertyContent.K_STRING;

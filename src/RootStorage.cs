@@ -78,9 +78,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     }
                     else
                     {
-                        // The child enumerator is created lazily on the first read of Current at
-                        // this index. Its MoveNext puts it on the TargetSections node itself, so
-                        // that node is returned before any of its descendants.
+                        // The child enumerator is created on the first read of Current at this
+                        // index, which MoveNext makes. Its MoveNext puts it on the TargetSections
+                        // node itself, so that node is returned before any of its descendants.
                         this.m_targetSectionEnumerator = this.m_root.TargetSections.DFSEnumerator as TargetSectionsTypeDFSEnumerator;
                         this.m_targetSectionEnumerator.MoveNext();
                         return this.m_targetSectionEnumerator.Current;
@@ -128,7 +128,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 return true;
             }
 
-            // Both child enumerators are cleared so that the next read of Current creates a fresh
+            // Both child enumerators are cleared so that the read of Current below creates a fresh
             // one for the new index.
             this.m_targetSectionEnumerator = null;
             this.m_sectionEnumerator = null;
@@ -136,6 +136,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             if (this.m_index < this.m_end)
             {
+                // Reading Current starts the child enumerator of a subtree slot, so a walk that
+                // only moves still goes through the subtree.
+                _ = this.Current;
                 return true;
             }
 

@@ -751,6 +751,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             if (this.m_index < this.m_end)
             {
+                // Reading Current starts the child enumerator of a subsection slot, so a walk
+                // that only moves still goes through the subsection.
+                _ = this.Current;
                 return true;
             }
 

@@ -32,7 +32,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     // a longer earlier file.
                     fileInfo.Delete();
                 }
-                var fileStream = fileInfo.OpenWrite();
+                using var fileStream = fileInfo.OpenWrite();
                 var serializerSettings = new XmlWriterSettings();
                 serializerSettings.Encoding = System.Text.Encoding.UTF8;
                 serializerSettings.NewLineChars = "\n";
@@ -42,7 +42,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                 // Declares the xsi prefix on the root element so that any xsi attributes the
                 // serializer writes use the standard prefix.
                 serializerNamespaces.Add("xsi", "http://www.w3.org/2001/XMLSchema-instance");
-                var writer = XmlWriter.Create(fileStream, serializerSettings);
+                using var writer = XmlWriter.Create(fileStream, serializerSettings);
                 serializer.Serialize(writer, node, serializerNamespaces);
                 writer.Close();
                 fileStream.Close();
@@ -68,12 +68,12 @@ namespace NationalInstruments.VeriStand.SystemStorage
             try
             {
                 FileInfo fileInfo = new FileInfo(filepath);
-                var fileStream = fileInfo.OpenRead();
+                using var fileStream = fileInfo.OpenRead();
                 XmlReaderSettings xmlReaderSettings = new XmlReaderSettings();
                 // A null target namespace takes the namespace from the schema file itself.
                 xmlReaderSettings.Schemas.Add(null, schemapath);
                 xmlReaderSettings.ValidationType = ValidationType.Schema;
-                var reader = XmlReader.Create(fileStream, xmlReaderSettings);
+                using var reader = XmlReader.Create(fileStream, xmlReaderSettings);
                 object deserializedGeneratedClass = serializer.Deserialize(reader);
                 fileStream.Close();
                 fileStream.Dispose();

@@ -320,6 +320,9 @@ internal class TargetTypeDFSEnumerator : System.Collections.Generic.IEnumerator<
         m_sectionEnumerator = null;
         m_index = m_index + 1;
         if (m_index < m_end) {
+            // Reading Current starts the child enumerator of a section slot, so a walk that only
+            // moves still goes through the section.
+            _ = this.Current;
             return true;
         }
         return false;

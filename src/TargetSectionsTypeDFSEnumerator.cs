@@ -53,9 +53,8 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     {
                         return m_targetEnumerator.Current;
                     }
-                    // The nested enumerator is created lazily on the first read of Current. If
-                    // MoveNext is called without reading Current, that target's subtree is skipped
-                    // and the index moves on.
+                    // The nested enumerator is created on the first read of Current, which
+                    // MoveNext makes.
                     var target = m_TargetSections.Target.ElementAt<TargetType>(m_index - m_targetStartIndex);
                     m_targetEnumerator = target.DFSEnumerator as TargetTypeDFSEnumerator;
                     // Moves past the target's own node, which its DFS walk returns first, to its
@@ -73,8 +72,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 throw new InvalidOperationException("Object is already disposed");
             }
-            // m_targetEnumerator exists only after Current has been read, so a pure MoveNext loop
-            // moves only the outer index.
+            // m_targetEnumerator exists once Current has been read at a target's index.
             if (m_targetEnumerator != null && m_targetEnumerator.MoveNext())
             {
                 return true;
@@ -83,6 +81,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
             m_index++;
             if (m_index < m_end)
             {
+                // Reading Current starts the nested enumerator of a target slot, so a walk that
+                // only moves still goes through the target.
+                _ = Current;
                 return true;
             }
             return false;

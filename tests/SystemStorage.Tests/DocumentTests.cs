@@ -92,6 +92,13 @@ namespace SystemStorage.Tests
             Assert.Equal(string.Empty, document.DocumentFilePath);
             Assert.False(document.Load(Path.Combine(dir, "absent.xml"), Schema, out error));
             Assert.NotEmpty(error);
+
+            // A failed load or save lets go of its file.
+            File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+            tree.Voltage.SetStringProperty("Note", "\u0001");
+            string saved = Path.Combine(dir, "saved.xml");
+            Assert.False(document.Save(saved, out error));
+            File.Open(saved, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]

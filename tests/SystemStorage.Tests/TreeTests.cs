@@ -157,6 +157,15 @@ namespace SystemStorage.Tests
             Assert.Equal(new[] { "Voltage" }, SampleTree.Names(tree.Voltage.BFSEnumerator));
             Assert.Empty(SampleTree.Names(tree.Voltage.ChildOnlyEnumerator));
             Assert.Equal(new[] { "Hardware", "Controller", "Targets", "Root" }, SampleTree.Names(tree.Voltage.TravParentEnumerator));
+
+            // A walk that only moves, reading no node, still goes through every subtree.
+            var nodes = tree.Root.DFSEnumerator;
+            int count = 0;
+            while (nodes.MoveNext())
+            {
+                count++;
+            }
+            Assert.Equal(9, count);
         }
 
         [Fact]
@@ -259,6 +268,12 @@ namespace SystemStorage.Tests
             Assert.Same(otherTargets, otherRoot.TargetSections);
             Assert.Equal("Parent node already contains a node with this name.", MoveError(tree.Voltage, tree.Aliases));
             Assert.Contains(tree.Voltage, tree.Hardware.Channel);
+
+            // A node with no parent moves under a section that is in no tree.
+            var loose = new ChannelType("Loose", "");
+            Error error;
+            Assert.True(loose.MoveNodeTo(new SectionType("Apart", ""), out error));
+            Assert.Equal("Apart/Loose", loose.NodePath);
         }
 
         private static string MoveError(BaseNodeType node, BaseNodeType newParent)
