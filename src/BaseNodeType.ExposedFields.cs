@@ -7,9 +7,9 @@ namespace NationalInstruments.VeriStand.SystemStorage
 {
 
     /// <summary>
-    /// BaseTypeNode lists the most basic node type that can
+    /// BaseNodeType lists the most basic node type that can
     /// forms up the framework for the VeriStand Project Tree
-    /// everything should derive from BaseTypeNode as baseclass
+    /// everything should derive from BaseNodeType as baseclass
     /// there are several operations that it supports
     /// 1. Adding children nodes - or removing children nodes
     /// 2. Implement Observer Pattern
