@@ -563,7 +563,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             set
             {
-                if ((object)this.sectionField != (object)value)
+                if (this.sectionField != value)
                 {
                     this.sectionField = value;
                     this.RaisePropertyChanged("Section");
@@ -581,7 +581,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             set
             {
-                if ((object)this.channelField != (object)value)
+                if (this.channelField != value)
                 {
                     this.channelField = value;
                     this.RaisePropertyChanged("Channel");
@@ -599,7 +599,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             set
             {
-                if ((object)this.aliasField != (object)value)
+                if (this.aliasField != value)
                 {
                     this.aliasField = value;
                     this.RaisePropertyChanged("Alias");
@@ -617,7 +617,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             set
             {
-                if ((object)this.parameterField != (object)value)
+                if (this.parameterField != value)
                 {
                     this.parameterField = value;
                     this.RaisePropertyChanged("Parameter");
@@ -635,7 +635,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
             set
             {
-                if ((object)this.waveformField != (object)value)
+                if (this.waveformField != value)
                 {
                     this.waveformField = value;
                     this.RaisePropertyChanged("Waveform");

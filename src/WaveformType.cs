@@ -47,12 +47,12 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
         public override void Accept(IVisitor visitor)
         {
-            visitor.Visit((BaseNodeType)this);
+            visitor.Visit(this);
         }
 
         public override IInspectorResult Accept(IVisitorWithInspection visitorInspection)
         {
-            return visitorInspection.Visit((BaseNodeType)this);
+            return visitorInspection.Visit(this);
         }
 
         object System.ICloneable.Clone()
