@@ -153,8 +153,8 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     // Check if file's parent is an  LLB, and the LLB File exists
                     if (System.IO.Path.HasExtension(tmpPath))
                     {
-                        string vip = System.IO.Path.GetExtension(tmpPath).ToLowerInvariant();
-                        if (vip == ".llb" && File.Exists(tmpPath) && (File.GetAttributes(tmpPath) & FileAttributes.Directory) != FileAttributes.Directory)
+                        string extension = System.IO.Path.GetExtension(tmpPath).ToLowerInvariant();
+                        if (extension == ".llb" && File.Exists(tmpPath) && (File.GetAttributes(tmpPath) & FileAttributes.Directory) != FileAttributes.Directory)
                         {
                             path = tmpPath;
                         }

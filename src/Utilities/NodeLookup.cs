@@ -39,17 +39,17 @@ namespace NationalInstruments.VeriStand.SystemStorage.Utilities
             BaseNodeType referenceNodeParentTarget = GetOwningTarget(referenceNode);
             // Both nodes are resolved on their own; a node with no owning target never counts as
             // sharing one.
-            BaseNodeType nodemTarget = GetOwningTarget(node);
+            BaseNodeType nodeParentTarget = GetOwningTarget(node);
 
             // if either does not exist, then return false
-            if (referenceNodeParentTarget == null || nodemTarget == null)
+            if (referenceNodeParentTarget == null || nodeParentTarget == null)
             {
                 return false;
             }
 
             // Reference equality: two distinct target nodes with the same name are treated as
             // different targets.
-            return referenceNodeParentTarget == nodemTarget;
+            return referenceNodeParentTarget == nodeParentTarget;
         }
 
         /// <summary>
