@@ -35,7 +35,7 @@ namespace SystemStorage.Tests
             return found;
         }
 
-        // Job 11: the document.
+        // The document.
         [Fact]
         public void SaveThenLoadGivesTheSameTreePropertiesAndLinks()
         {
@@ -115,7 +115,7 @@ namespace SystemStorage.Tests
             Assert.Same(Find(loaded, tree.Voltage), linked);
         }
 
-        // Job 8: errors and watching.
+        // Errors and watching.
         [Fact]
         public void NodeErrorsAreAddedReplacedRemovedAndCopied()
         {

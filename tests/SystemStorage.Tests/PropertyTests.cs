@@ -11,7 +11,7 @@ namespace SystemStorage.Tests
 {
     public class PropertyTests
     {
-        // Job 5: typed properties.
+        // Typed properties.
         [Fact]
         public void EachKindOfPropertyReadsBackWhatWasSet()
         {
@@ -151,7 +151,7 @@ namespace SystemStorage.Tests
             Assert.Empty(tree.Current.Properties);
         }
 
-        // Job 6: node links.
+        // Node links.
         [Fact]
         public void ALinkMadeByPathFollowsRenameAndMoveAndIsClearedWhenItsNodeIsRemoved()
         {
@@ -221,7 +221,7 @@ namespace SystemStorage.Tests
             Assert.Same(other.Root, tree.Voltage.GetNodeRoot());
         }
 
-        // Job 7: dependent files.
+        // Dependent files.
         [Fact]
         public void ADependentFileGetsItsMD5AndAnErrorWhileTheFileIsMissing()
         {
@@ -299,7 +299,7 @@ namespace SystemStorage.Tests
             return condition();
         }
 
-        // Job 12: channel data.
+        // Channel data.
         [Fact]
         public void ChannelDataReadsFlagsShapeAndValueTable()
         {
@@ -332,7 +332,7 @@ namespace SystemStorage.Tests
             Assert.False(ChannelType.GetValueTable(channel, out names, out values));
         }
 
-        // Job 13: parameter expressions.
+        // Parameter expressions.
         [Fact]
         public void UpdateParameterExpressionsRenamesTheModelInPaths()
         {

@@ -8,7 +8,7 @@ namespace SystemStorage.Tests
 {
     public class TreeTests
     {
-        // Job 1: build a tree.
+        // Build a tree.
         [Fact]
         public void AttachingBuildsTheTreeAndRefusesDuplicateNamesAndWrongKinds()
         {
@@ -61,7 +61,7 @@ namespace SystemStorage.Tests
             Assert.Throws<InvalidOperationException>(() => section.AttachedChildNodeWithoutCheck(new ChannelType("C", "")));
         }
 
-        // Job 2: paths and look-up.
+        // Paths and look-up.
         [Fact]
         public void PathsAndLookupsFindTheNodes()
         {
@@ -134,7 +134,7 @@ namespace SystemStorage.Tests
             Assert.Same(x, found);
         }
 
-        // Job 3: walk the tree.
+        // Walk the tree.
         [Fact]
         public void ChildrenAndEnumeratorsWalkEveryKindOfNode()
         {
@@ -194,7 +194,7 @@ namespace SystemStorage.Tests
             return names.ToArray();
         }
 
-        // Job 4: sorted children.
+        // Sorted children.
         [Fact]
         public void SortedChildrenFollowTheChosenOrderAndFilters()
         {
@@ -222,7 +222,7 @@ namespace SystemStorage.Tests
             Assert.True(new NaturalSortBaseNodeTypeComparer().Compare(new ChannelType("channel 2.1", ""), new ChannelType("channel 10.1", "")) < 0);
         }
 
-        // Job 9: edit the tree.
+        // Edit the tree.
         [Fact]
         public void RenameMoveRemoveAndReorderEditTheTree()
         {
@@ -284,7 +284,7 @@ namespace SystemStorage.Tests
             return error.Message;
         }
 
-        // Job 10: copy.
+        // Copy.
         [Fact]
         public void CopiesKeepValuesAndDeepCopiesKeepChildren()
         {
@@ -322,7 +322,7 @@ namespace SystemStorage.Tests
             Assert.Empty(new RootType(tree.Root).Section);
         }
 
-        // Job 14: name rules.
+        // Name rules.
         [Fact]
         public void NameRulesRefuseEmptyControlAndEdgeSlashNames()
         {
