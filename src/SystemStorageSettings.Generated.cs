@@ -110,7 +110,7 @@ public class TargetType : BaseNodeType, System.ICloneable, ITreeCopy {
         if (!deep) {
             if (null != Section) {
                 foreach (var item in Section) {
-                    tempNodes.Add((item as BaseNodeType));
+                    tempNodes.Add(item);
                 }
             }
         }
@@ -233,7 +233,7 @@ public class TargetType : BaseNodeType, System.ICloneable, ITreeCopy {
         if (((sectionField != null) 
                     && (sectionField.Count > 0))) {
             foreach (var tmp in sectionField) {
-                tempList.Add((tmp as BaseNodeType));
+                tempList.Add(tmp);
             }
         }
         return tempList.ToArray();
@@ -576,15 +576,15 @@ internal class TargetTypeChildOnlyEnumerator : System.Collections.Generic.IEnume
             switch (filterType)
             {
                 case ChannelFilterType.K_CHAN_R:
-                    this.m_bitMask = 0x01;
+                    this.m_bitMask = (uint)Flags.K_CHANNEL_READABLE;
                     this.m_bitFilter = this.m_bitMask;
                     break;
                 case ChannelFilterType.K_CHAN_W:
-                    this.m_bitMask = 0x02;
+                    this.m_bitMask = (uint)Flags.K_CHANNEL_WRITEABLE;
                     this.m_bitFilter = this.m_bitMask;
                     break;
                 case ChannelFilterType.K_CHAN_FAULT:
-                    this.m_bitMask = 0x04;
+                    this.m_bitMask = (uint)Flags.K_CHANNEL_FAULTEABLE;
                     this.m_bitFilter = this.m_bitMask;
                     break;
                 case ChannelFilterType.K_CHAN_VOLT:
